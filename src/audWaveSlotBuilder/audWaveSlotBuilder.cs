@@ -12,8 +12,7 @@ namespace audWaveSlotBuilder
         {
             try
             {
-                audWaveSlotBuilder waveSlotBuilder = new audWaveSlotBuilder(args);
-                waveSlotBuilder.Run();
+                new audWaveSlotBuilder(args).Run();
             }
             catch (Exception e)
             {
@@ -55,8 +54,7 @@ namespace audWaveSlotBuilder
                 slot.SerializeAsWaveSlotObject(outputWaveSlotsElem);
             }
 
-            XDocument outputDoc = new XDocument(outputWaveSlotsElem);
-            outputDoc.Save(OutputFiles[0]);
+            new XDocument(outputWaveSlotsElem).Save(OutputFiles[0]);
         }
     }
 }
